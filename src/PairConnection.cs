@@ -1314,6 +1314,7 @@ namespace WF2KUtility
             // 
             // tmCheckCnt
             // 
+            this.tmCheckCnt.Enabled = true;
             this.tmCheckCnt.Interval = 2000;
             this.tmCheckCnt.Tick += new System.EventHandler(this.tmCheckCnt_Tick);
             // 

@@ -405,7 +405,7 @@ namespace WF2KUtility
                 // Each counter arrives as two 16-bit registers, low word first, so bytes 2 and 3
                 // form the high word. Example: bytes {0x00,0x05,0x00,0x01} give 0x00010005 =
                 // 65541.
-                TmpValue = Convert.ToUInt32((CounterValue[k, 2] << 24) + (CounterValue[k, 3] << 16) + (CounterValue[k, 0] << 8) + (CounterValue[k, 1]));
+                TmpValue = Convert.ToUInt32(((uint)CounterValue[k, 2] << 24) + (CounterValue[k, 3] << 16) + (CounterValue[k, 0] << 8) + (CounterValue[k, 1]));
                 COUNTER[k].Text = TmpValue.ToString();
             }
         }

@@ -68,7 +68,7 @@ static class Ui
     /// Opens a diagnostic window as a user does: the IP address and the model in the start
     /// window, then its button; then runs the message loop until the title shows the state.
     /// </summary>
-    public static T Open<T>(string state = "Connect") where T : Form
+    public static T Open<T>(string state = "Connect", int timeoutMs = 15000) where T : Form
     {
         MainForm main = new MainForm();
         main.Show();
@@ -77,12 +77,13 @@ static class Ui
             typeof(T) == typeof(formDiagnostic_2026) ? 0 : typeof(T) == typeof(formDiagnostic_2042) ? 1 : 2;
         Field<Button>(main, "btnDiagnostic").PerformClick();
         T form = Application.OpenForms.OfType<T>().Single();
-        Until(() => form.Text.EndsWith(") - " + state), "title " + state);
+        Until(() => form.Text.EndsWith(") - " + state), "title " + state, timeoutMs);
         return form;
     }
 
     /// <summary>
-    /// Runs the message loop until the condition holds; fails the test after the timeout.
+    /// Runs the message loop until the condition holds; fails the test if it holds only after the
+    /// timeout.
     /// </summary>
     public static void Until(Func<bool> condition, string what, int timeoutMs = 15000)
     {
@@ -93,6 +94,8 @@ static class Ui
             Application.DoEvents();
             Thread.Sleep(20);
         }
+        // DoEvents may return only long after the deadline, when a handler blocked it.
+        Assert.True(DateTime.Now < end, "too late: " + what);
     }
 
     public static void Wait(int ms)
