@@ -51,7 +51,7 @@ namespace WFDevice
             }
         }
 
-        public static int ParseNumber(string text)
+        private static int ParseNumber(string text)
         {
             return text.StartsWith("0x") ? Convert.ToInt32(text.Substring(2), 16) : int.Parse(text);
         }
@@ -173,7 +173,7 @@ namespace WFDevice
                 {
                     int size;
                     byte fc = received[1];
-                    if (fc >= 1 && fc <= 6)
+                    if (fc >= 1 && fc <= 5)
                     {
                         size = 8;
                     }
@@ -245,7 +245,7 @@ namespace WFDevice
 
             lock (this)
             {
-                if (fc < 1 || (fc > 6 && fc != 15 && fc != 16))
+                if (fc < 1 || (fc > 5 && fc != 15 && fc != 16))
                 {
                     error = 1;
                 }
@@ -302,13 +302,6 @@ namespace WFDevice
                     }
                     count = 1;
                 }
-                else if (fc == 6)
-                {
-                    HoldingRegisters[address] = (ushort)count;
-                    values.Add("0x" + count.ToString("X4"));
-                    data.AddRange(new byte[] { pdu[1], pdu[2], pdu[3], pdu[4] });
-                    count = 1;
-                }
                 else
                 {
                     // 15 and 16: the byte count at pdu[5] says how much data follows. For 16 as
@@ -319,7 +312,7 @@ namespace WFDevice
                     {
                         count = bytes / 2;
                     }
-                    error = pdu.Length < 6 + bytes || bytes < (fc == 15 ? (count + 7) / 8 : 1) ? (byte)3 : Check(address, count);
+                    error = pdu.Length < 6 + bytes || bytes < (count + 7) / 8 ? (byte)3 : Check(address, count);
                     for (int i = 0; error == 0 && i < count; i++)
                     {
                         if (fc == 15)
