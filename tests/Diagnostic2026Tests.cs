@@ -13,19 +13,19 @@ public class Diagnostic2026Tests
     [Fact]
     public void PollingShowsParametersValuesAndLeds()
     {
-        // Types at 0x33..0x37 (+/-10 V, 0~20 mA, +/-150 mV, +/-500 mV, 4~20 mA), filter 50Hz at
-        // 0x4C; AI values in input registers 0..4, differential mode in register 16.
-        using (Module module = new Module("hr:51=3", "hr:52=4", "hr:53=0", "hr:54=1", "hr:55=5", "hr:76=1",
-            "ir:0=0x1234", "ir:1=16383", "ir:2=0xC000", "ir:3=0xC000", "ir:4=32767",
+        // Types at 0x33..0x37 (+/-10 V, 0~20 mA, +/-5 V, +/-500 mV, N/A), filter 50Hz at 0x4C;
+        // AI values in input registers 0..4, differential mode in register 16.
+        using (Module module = new Module("hr:51=3", "hr:52=4", "hr:53=2", "hr:54=1", "hr:55=7", "hr:76=1",
+            "ir:0=0x1234", "ir:1=16383", "ir:2=0x7FFF", "ir:3=0xC000", "ir:4=0xC000",
             "di:0=1", "co:1=1", "co:2=1"))
         {
             formDiagnostic_2026 form = Ui.Open<formDiagnostic_2026>();
             Ui.Until(() => Cell(form, 0, MainForm.IDX_COLUMN_VALUE) == "1.4222", "AI values");
 
-            Assert.Equal(new[] { "+/-10 V", "0 ~ 20 mA", "+/-150 mV", "+/-500 mV", "4 ~ 20 mA" },
+            Assert.Equal(new[] { "+/-10 V", "0 ~ 20 mA", "+/-5 V", "+/-500 mV", "N/A" },
                 new[] { 0, 1, 2, 3, 4 }.Select(row => Cell(form, row, MainForm.IDX_COLUMN_TYPE)));
-            // Signed except for 150 mV, which is unsigned with 4 added.
-            Assert.Equal(new[] { "1.4222", "9.9997", "229.0069", "-250.0076", "20.0000" },
+            // Signed counts of full scale / 32767, but unsigned raw counts for N/A.
+            Assert.Equal(new[] { "1.4222", "9.9997", "5.0000", "-250.0076", "49152.0000" },
                 new[] { 0, 1, 2, 3, 4 }.Select(row => Cell(form, row, MainForm.IDX_COLUMN_VALUE)));
             Assert.Equal("DF", Cell(form, 0, MainForm.IDX_COLUMN_CH_STATUS));
             Assert.Equal("50Hz", Ui.Field<ComboBox>(form, "cbxFilterRejection").Text);
@@ -67,7 +67,7 @@ public class Diagnostic2026Tests
     [Fact]
     public void SetTypeWritesTheSelectedChannelOrAllThenConfirms()
     {
-        using (Module module = new Module("hr:53=0"))
+        using (Module module = new Module("hr:53=5"))
         {
             formDiagnostic_2026 form = Ui.Open<formDiagnostic_2026>();
             ComboBox types = Ui.Field<ComboBox>(form, "cbxAITypeCode");
@@ -75,7 +75,7 @@ public class Diagnostic2026Tests
 
             Ui.Field<ListView>(form, "lvChOverview").Items[2].Selected = true;
             Assert.Equal("Selected Channel (2)", Ui.Field<GroupBox>(form, "gbxSelCh").Text);
-            Assert.Equal("+/-150 mV", types.Text);
+            Assert.Equal("4 ~ 20 mA", types.Text);
 
             types.SelectedIndex = 3;
             Ui.Field<Button>(form, "btnSetType").PerformClick();
