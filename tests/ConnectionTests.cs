@@ -15,14 +15,8 @@ public class ConnectionTests
     {
         using (Module module = new Module())
         {
-            MainForm main = new MainForm();
-            main.Show();
-            Ui.Field<TextBox>(main, "txtIPAddress").Text = "127.0.0.1";
-            Ui.Field<ComboBox>(main, "cbxModule").SelectedIndex = 2;
-            Ui.Field<Button>(main, "btnDiagnostic").PerformClick();
-
-            formDiagnostic_2051 form = Application.OpenForms.OfType<formDiagnostic_2051>().Single();
-            Ui.Until(() => form.Text == "WF-2051 Diagnostic (127.0.0.1) - Connect", "connected title");
+            formDiagnostic_2051 form = Ui.Open<formDiagnostic_2051>();
+            Assert.Equal("WF-2051 Diagnostic (127.0.0.1) - Connect", form.Text);
             Ui.Until(() => module.Received("TCP unit=1 fc=2"), "polling");
         }
     }

@@ -9,13 +9,15 @@ using Xunit;
 
 public class PairConnectionTests
 {
+    // The block at 0xD3: enable, scan time, -, timeout, -, remote Net ID, port, -, DO base,
+    // DI base, I/O count, then the remote IP's four octets, first octet first.
+    private static readonly string[] Block = { "hr:0xD3=1", "hr:0xD4=1000", "hr:0xD6=15000", "hr:0xD8=5",
+        "hr:0xDB=2", "hr:0xDC=3", "hr:0xDD=8", "hr:0xDE=10", "hr:0xDF=0", "hr:0xE0=0", "hr:0xE1=7" };
+
     [Fact]
     public void PairConnectionReadsAndWritesTheBlockOverWiFi()
     {
-        // The block at 0xD3: enable, scan time, -, timeout, -, remote Net ID, port, -, DO base,
-        // DI base, I/O count, then the remote IP's four octets, first octet first.
-        using (Module module = new Module("hr:0xD3=1", "hr:0xD4=1000", "hr:0xD6=15000", "hr:0xD8=5",
-            "hr:0xDB=2", "hr:0xDC=3", "hr:0xDD=8", "hr:0xDE=10", "hr:0xDF=0", "hr:0xE0=0", "hr:0xE1=7"))
+        using (Module module = new Module(Block))
         {
             formDiagnostic_2042 form = Ui.Open<formDiagnostic_2042>();
             List<string> boxes = Ui.AnswerMessageBoxes();
@@ -55,8 +57,7 @@ public class PairConnectionTests
     {
         // COM1 is a socat pseudo-terminal whose other end is the stand-in's RTU port.
         string line = Path.Combine(Path.GetTempPath(), "ttyWF" + Process.GetCurrentProcess().Id);
-        using (Module module = new Module("hr:0xD3=1", "hr:0xD4=1000", "hr:0xD6=15000", "hr:0xD8=5",
-            "hr:0xDB=2", "hr:0xDC=3", "hr:0xDD=8", "hr:0xDE=10", "hr:0xDF=0", "hr:0xE0=0", "hr:0xE1=7"))
+        using (Module module = new Module(Block))
         using (Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + line + " tcp:127.0.0.1:15020"))
         {
             module.Slave.StartRtu(new IPEndPoint(IPAddress.Loopback, 15020));
