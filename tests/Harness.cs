@@ -29,11 +29,6 @@ sealed class Module : IDisposable
         {
             Slave.Set(set);
         }
-        Start();
-    }
-
-    public void Start()
-    {
         Slave.StartTcp(new IPEndPoint(IPAddress.Loopback, 502));
     }
 
