@@ -58,9 +58,10 @@ public class PairConnectionTests
         // COM1 is a socat pseudo-terminal whose other end is the stand-in's RTU port.
         string line = Path.Combine(Path.GetTempPath(), "ttyWF" + Process.GetCurrentProcess().Id);
         using (Module module = new Module(Block))
-        using (Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + line + " tcp:127.0.0.1:15020"))
         {
+            // socat gives up at once if the RTU port does not listen yet.
             module.Slave.StartRtu(new IPEndPoint(IPAddress.Loopback, 15020));
+            Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + line + " tcp:127.0.0.1:15020");
             System.Environment.SetEnvironmentVariable("COM1", line);
             formDiagnostic_2042 form = Ui.Open<formDiagnostic_2042>();
             Ui.Until(() => File.Exists(line), "the serial line");

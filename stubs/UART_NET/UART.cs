@@ -1,8 +1,10 @@
 // Stand-in for the vendor's UART_NET serial library, which these machines do not have. It holds
 // only the members that WF2KUtility calls, and does real serial I/O: port COMn is the device
 // named by the environment variable COMn (a socat pseudo-terminal, say), else /dev/ttyS(n-1).
-// The device is opened as an unbuffered FileStream, since Mono's SerialPort cannot open a
-// pseudo-terminal; the line settings are left as the device has them (set them with stty).
+// The device is opened as unbuffered FileStreams, since Mono's SerialPort cannot open a
+// pseudo-terminal: one for the reader thread and one for writing, as a Mono FileStream read by one
+// thread while another writes to it can lose the write's buffer and spin. The line settings are
+// left as the device has them (set them with stty).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +18,7 @@ namespace UART_NET
         private class ComPort
         {
             public FileStream Stream;
+            public FileStream Output;
             public Thread Reader;
             public Queue<byte> Received = new Queue<byte>();
             public volatile bool Closing;
@@ -63,7 +66,8 @@ namespace UART_NET
                 }
                 try
                 {
-                    com.Stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+                    com.Stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+                    com.Output = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
                 }
                 catch (Exception)
                 {
@@ -138,8 +142,8 @@ namespace UART_NET
             }
             try
             {
-                com.Stream.Write(buffer, 0, length);
-                com.Stream.Flush();
+                com.Output.Write(buffer, 0, length);
+                com.Output.Flush();
                 return (ushort)length;
             }
             catch (Exception)
@@ -195,6 +199,7 @@ namespace UART_NET
             com.Closing = true;
             com.Reader.Join();
             com.Stream.Close();
+            com.Output.Close();
         }
     }
 }
