@@ -10,21 +10,16 @@ namespace WF2KUtility
     public class NetworkConfig : Form
     {
         DevicePar DP;
-        TCPSocket TCPSoc;
-        private string _ipAddress;
 
         public NetworkConfig(string ip, DevicePar DP, TCPSocket TCPSoc)
         {
             InitializeComponent();
-            _ipAddress = ip;
+            txtIPAddress.Text = ip;
             this.DP = DP;
-            this.TCPSoc = TCPSoc;
         }
 
         private void NetworkConfig_Load(object sender, EventArgs e)
         {
-            txtIPAddress.Text = _ipAddress;
-
             // Combo index 0 holds ID 1, as in the Net ID combos of PairConnection.
             cbxNetID.BeginUpdate();
             for (int i = 1; i <= 247; i++)

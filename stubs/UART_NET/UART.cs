@@ -17,7 +17,7 @@ namespace UART_NET
     {
         private class ComPort
         {
-            public FileStream Stream;
+            public FileStream Input;
             public FileStream Output;
             public Thread Reader;
             public Queue<byte> Received = new Queue<byte>();
@@ -66,7 +66,7 @@ namespace UART_NET
                 }
                 try
                 {
-                    com.Stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+                    com.Input = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
                     com.Output = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
                 }
                 catch (Exception)
@@ -89,7 +89,7 @@ namespace UART_NET
         {
             byte[] buffer = new byte[256];
             PollFd fd = new PollFd();
-            fd.fd = com.Stream.SafeFileHandle.DangerousGetHandle().ToInt32();
+            fd.fd = com.Input.SafeFileHandle.DangerousGetHandle().ToInt32();
             fd.events = POLLIN;
 
             try
@@ -100,7 +100,7 @@ namespace UART_NET
                     {
                         continue;
                     }
-                    int n = com.Stream.Read(buffer, 0, buffer.Length);
+                    int n = com.Input.Read(buffer, 0, buffer.Length);
                     if (n <= 0)
                     {
                         break;
@@ -198,7 +198,7 @@ namespace UART_NET
             }
             com.Closing = true;
             com.Reader.Join();
-            com.Stream.Close();
+            com.Input.Close();
             com.Output.Close();
         }
     }
