@@ -119,9 +119,9 @@ namespace WF2KUtility
                 tbIP3.Text = DP.PC_IPaddr[3].ToString();
             }
 
-            // Values under 1000 ms are replaced by 10 s, the control minimum. Setting a
+            // Values under 10000 ms are replaced by 10 s, the control minimum. Setting a
             // NumericUpDown below its minimum throws.
-            if (DP.CommTimeOut[0] >= 1000)
+            if (DP.CommTimeOut[0] >= 10000)
             {
                 UpDownCommTO.Value = (DP.CommTimeOut[0])/1000;
             }
@@ -241,7 +241,10 @@ namespace WF2KUtility
                     {
                         MessageBox.Show("Can't open COM" + Convert.ToString(COMPort) + "!", "Error", MessageBoxButtons.OK);
                     }
-                    IsOpenCOM = true;
+                    else
+                    {
+                        IsOpenCOM = true;
+                    }
                 }
                 else
                 {
@@ -313,9 +316,7 @@ namespace WF2KUtility
 
                         try
                         {
-                            // The whole SendBufer is sent, so the bytes after the header and frame
-                            // are whatever the buffer already held.
-                            TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                            TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + Length, SocketFlags.None);
                             rs = 1;
                         }
                         catch
@@ -349,9 +350,8 @@ namespace WF2KUtility
                         {
                             crc = BitConverter.GetBytes(mCrc16.Start(RecBufer, 0, re_len - 2));
 
-                            // The CRC is taken over everything except the last two bytes. A reply
-                            // is also rejected when either CRC byte is zero, even if it matches.
-                            if ((RecBufer[re_len - 2] != crc[0]) || (RecBufer[re_len - 1] != crc[1]) || (RecBufer[re_len - 2] == 0) || (RecBufer[re_len - 1] == 0))
+                            // The CRC is taken over everything except the last two bytes.
+                            if ((RecBufer[re_len - 2] != crc[0]) || (RecBufer[re_len - 1] != crc[1]))
                             {
                                 MessageBox.Show("CRC Check Error");
                                 NG_Flag = 0;
@@ -398,8 +398,8 @@ namespace WF2KUtility
 
                                         UpDownDO_BA.Value = Convert.ToDecimal(DP.PC_DO_BA[0]);
                                         UpDownDI_BA.Value = Convert.ToDecimal(DP.PC_DI_BA[0]);
-                                        UpDownScanIOCount.Value = Convert.ToDecimal(DP.PC_IOCount[0]);
-                                        UpDownScanT.Value = Convert.ToDecimal(DP.PC_ScanTime[0]);
+                                        UpDownScanIOCount.Value = Math.Max(Convert.ToDecimal(DP.PC_IOCount[0]), UpDownScanIOCount.Minimum);
+                                        UpDownScanT.Value = Math.Max(Convert.ToDecimal(DP.PC_ScanTime[0]), UpDownScanT.Minimum);
                                         // The device stores the timeout in milliseconds and the
                                         // control shows seconds. Integer division drops the
                                         // remainder (12500 ms shows as 12 s), and anything under
@@ -442,9 +442,10 @@ namespace WF2KUtility
                         {
                             TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
 
-                            // The reply is accepted only if its station byte equals DP.NetID[0]
-                            // and its function byte is 3; no CRC is checked on this path.
-                            if ((TCPSoc.ReceiveBufer[6]) == DP.NetID[0] && (TCPSoc.ReceiveBufer[7]) == 3)
+                            // The reply is accepted only if its station byte is the Comm. Net ID the
+                            // request went to and its function byte is 3; no CRC is checked on this
+                            // path.
+                            if ((TCPSoc.ReceiveBufer[6]) == LocalNetID && (TCPSoc.ReceiveBufer[7]) == 3)
                             {
                                 if (Indx == 0)
                                 {
@@ -480,8 +481,8 @@ namespace WF2KUtility
 
                                         UpDownDO_BA.Value = Convert.ToDecimal(DP.PC_DO_BA[0]);
                                         UpDownDI_BA.Value = Convert.ToDecimal(DP.PC_DI_BA[0]);
-                                        UpDownScanIOCount.Value = Convert.ToDecimal(DP.PC_IOCount[0]);
-                                        UpDownScanT.Value = Convert.ToDecimal(DP.PC_ScanTime[0]);
+                                        UpDownScanIOCount.Value = Math.Max(Convert.ToDecimal(DP.PC_IOCount[0]), UpDownScanIOCount.Minimum);
+                                        UpDownScanT.Value = Math.Max(Convert.ToDecimal(DP.PC_ScanTime[0]), UpDownScanT.Minimum);
                                         if (Convert.ToDecimal(DP.CommTimeOut[0] / 1000) >= 10)
                                         {
                                             UpDownCommTO.Value = Convert.ToDecimal(DP.CommTimeOut[0] / 1000);
@@ -519,6 +520,7 @@ namespace WF2KUtility
             if (IsOpenCOM)
             {
                 UART_NET.UART.Close_Com(COMPort);
+                IsOpenCOM = false;
             }
         }
 
@@ -585,6 +587,7 @@ namespace WF2KUtility
                 if (!(TCPSoc.bConnected))
                 {
                     MessageBox.Show("Wi-Fi Disconnected !", "Error", MessageBoxButtons.OK);
+                    Abort = true;
                 }
             }
 
@@ -715,7 +718,7 @@ namespace WF2KUtility
                             Array.Copy(DTGBufer, 0, TCPSoc.SendBufer, 6, Length);
                             try
                             {
-                                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + Length, SocketFlags.None);
                                 rs = 1;
                             }
                             catch
@@ -760,7 +763,7 @@ namespace WF2KUtility
 
                                 // RetryCount is not reset between passes, so at most 5 restarts
                                 // are made in total for the whole write, not 5 per frame.
-                                if ((RecBufer[re_len - 2] != crc[0]) || (RecBufer[re_len - 1] != crc[1]) || (RecBufer[re_len - 2] == 0) || (RecBufer[re_len - 1] == 0))
+                                if ((RecBufer[re_len - 2] != crc[0]) || (RecBufer[re_len - 1] != crc[1]))
                                 {
                                     RetryCount++;
                                     if (RetryCount <= 5)
@@ -795,9 +798,9 @@ namespace WF2KUtility
                             try
                             {
                                 TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                                // The station byte is compared with DP.NetID[0], not with the
-                                // Comm. Net ID chosen for the request.
-                                if ((TCPSoc.ReceiveBufer[6]) == DP.NetID[0] && (TCPSoc.ReceiveBufer[7]) == 16)
+                                // The station byte is compared with the Comm. Net ID chosen for the
+                                // request.
+                                if ((TCPSoc.ReceiveBufer[6]) == LocalNetID && (TCPSoc.ReceiveBufer[7]) == 16)
                                 {
                                     // nd == 1 here means the frame just answered was the 0xD3
                                     // block; byte 9 is the low byte of the echoed start register.
@@ -857,6 +860,7 @@ namespace WF2KUtility
             if (IsOpenCOM)
             {
                 UART_NET.UART.Close_Com(COMPort);
+                IsOpenCOM = false;
             }
         }
 
@@ -869,14 +873,15 @@ namespace WF2KUtility
         }
 
         /// <summary>
-        /// Shared by all four IP boxes. It clamps each box to 0..255 and turns an empty box into
-        /// "0" so the parse here and in the write handler always gets a number. KeyPress already
-        /// blocks non-digits and MaxLength is 3, so parsing does not fail.
+        /// Shared by all four IP boxes. It clamps each box to 0..255 and turns an empty box, or
+        /// pasted text that is no number, into "0" so the parse here and in the write handler
+        /// always gets a number.
         /// </summary>
         private void tbIP3_KeyUp(object sender, KeyEventArgs e)
         {
             TextBox tbob = (TextBox)sender;
-            if (tbob.Text == "")
+            int value;
+            if (!int.TryParse(tbob.Text, out value))
             {
                 tbob.Text = "0";
             }

@@ -1515,16 +1515,13 @@ namespace WF2KUtility
                 sendData[4] = ReqSetON;
                 sendData[5] = 0x00;
 
-                // SendBufer is sent whole, so any bytes past the 12 written here are whatever the
-                // buffer already held; only the MBAP length field tells the device where the frame
-                // ends.
                 Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(sendData, 0, TCPSoc.SendBufer, 6, ReqDataCount);
 
                 // 发送并检查
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
                 }
                 catch
                 {
@@ -1567,8 +1564,16 @@ namespace WF2KUtility
         {
             this.timerReqCmd.Enabled = false;
 
-            // The socket is shut down before the reconnect thread is aborted; if the thread loops
-            // in between, it may open a new connection.
+            // The reconnect thread is aborted before the socket is shut down, so that it cannot
+            // open a new connection in between.
+            if (Thread_CntToTCP != null)
+            {
+                if (Thread_CntToTCP.IsAlive == true)
+                {
+                    Thread_CntToTCP.Abort();
+                }
+            }
+
             if (TCPSoc.bConnected == true)
             {
                 try
@@ -1580,15 +1585,8 @@ namespace WF2KUtility
                 }
                 catch
                 {
+                    TCPSoc.TcpSocket.Close();
                     TCPSoc.bConnected = false;
-                }
-            }
-
-            if (Thread_CntToTCP != null)
-            {
-                if (Thread_CntToTCP.IsAlive == true)
-                {
-                    Thread_CntToTCP.Abort();
                 }
             }
             
@@ -1646,7 +1644,7 @@ namespace WF2KUtility
                     // 发送并检查
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
 
                         // 接收反馈
                         TCPSoc.ReceiveBufer = new byte[256];
@@ -1694,7 +1692,7 @@ namespace WF2KUtility
                     // 发送并检查
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
 
                         // 接收反馈
                         TCPSoc.ReceiveBufer = new byte[256];
@@ -1739,7 +1737,7 @@ namespace WF2KUtility
                     // 发送并检查
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
 
                         // 接收反馈
                         TCPSoc.ReceiveBufer = new byte[256];
@@ -1777,8 +1775,9 @@ namespace WF2KUtility
                     catch
                     {
                         // A failure here leaves bFirstReadPar false, so the next tick repeats the
-                        // parameter read. This branch does not count toward ReadERIndex.
+                        // parameter read; it counts toward ReadERIndex like the value reads.
                         this.bFirstReadPar = false;
+                        this.ReadERIndex++;
                     }
                     break;
                 case 4:
@@ -1807,7 +1806,7 @@ namespace WF2KUtility
                     // 发送并检查
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
 
                         // 接收反馈
                         TCPSoc.ReceiveBufer = new byte[256];
@@ -2252,6 +2251,7 @@ namespace WF2KUtility
             Diagnostic_NetworkConfig.Text = "WF-2026 NetworkConfig (" + _ipAddress + ")";
 
             Diagnostic_NetworkConfig.ShowDialog();
+            Diagnostic_NetworkConfig.Dispose();
 
             this.timerReqCmd.Start();
             this.timerReqCmd.Enabled = true;
@@ -2369,8 +2369,7 @@ namespace WF2KUtility
             }
             else
             {
-                // Header for Set All. The quantity and byte-count fields below differ from the
-                // five type registers actually filled, and only 17 bytes go into the frame.
+                // Header for Set All: the five type registers, 10 bytes, 17 bytes in the frame.
                 ReqDataCount = 17;
 
                 // Modbus函数代码，开始地址，写入数据长度，写入组长度
@@ -2382,7 +2381,7 @@ namespace WF2KUtility
                 sendReqData[3] = 0x33;
                 
                 sendReqData[4] = 0x00;
-                sendReqData[5] = 0x16;
+                sendReqData[5] = 0x05;
 
                 sendReqData[6] = 0x0A;
 
@@ -2414,7 +2413,7 @@ namespace WF2KUtility
                 // 发送并检查
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
                     iTmpBA = 1;
                 }
                 catch
@@ -2433,9 +2432,9 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        // An error is logged only when both the unit id and the function code
-                        // differ, so a reply with just one of them wrong is taken as success.
-                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                        // An error is logged when the unit id or the function code differs, as
+                        // in an exception reply.
+                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                         {
                             PutMeesageToLog("Configuration Error !");
                         }
@@ -2524,7 +2523,7 @@ namespace WF2KUtility
                 // 发送并检查
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
                     iTmpBA = 1;
                 }
                 catch
@@ -2543,7 +2542,7 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                         {
                             PutMeesageToLog("Configuration Error !");
                         }
@@ -2612,7 +2611,7 @@ namespace WF2KUtility
                 // 发送并检查
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
                     iTmpBA = 1;
                 }
                 catch
@@ -2631,7 +2630,7 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                         {
                             PutMeesageToLog("Set CJC enable failure !");
                         }
@@ -2700,7 +2699,7 @@ namespace WF2KUtility
                 // 发送并检查
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
                     iTmpBA = 1;
                 }
                 catch
@@ -2719,7 +2718,7 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                         {
                             PutMeesageToLog("Set CJC offset failure !");
                         }
@@ -2755,6 +2754,13 @@ namespace WF2KUtility
             byte[] sendHeaderData = new byte[8];           // Modbus respond Header
 
             ushort iTmpBA = 0; 
+
+            // No filter is selected when the device reported one beyond the list.
+            if (this.cbxFilterRejection.SelectedIndex < 0)
+            {
+                PutMeesageToLog("Device Setting Error !");
+                return;
+            }
 
             // 暂停轮询定时器
             this.timerReqCmd.Stop();
@@ -2805,7 +2811,7 @@ namespace WF2KUtility
                 // 发送并检查
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
                     iTmpBA = 1;
                 }
                 catch
@@ -2824,7 +2830,7 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                         {
                             PutMeesageToLog("Device Setting Error !");
                         }
@@ -2967,7 +2973,7 @@ namespace WF2KUtility
                 // 发送并检查
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
                     iTmpBA = 1;
                 }
                 catch
@@ -2987,7 +2993,7 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x03))
+                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x03))
                         {
                             PutMeesageToLog("Get RSSI Error !");
                         }

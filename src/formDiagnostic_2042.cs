@@ -207,14 +207,12 @@ namespace WF2KUtility
             ReqData[4] = OutputValue;
             ReqData[5] = 0;
 
-            // Only 12 bytes are filled here, but the whole SendBufer is sent, so any bytes left
-            // after them go out as well.
             Array.Copy(AP_Header, 0, TCPSoc.SendBufer, 0, 6);
             Array.Copy(ReqData, 0, TCPSoc.SendBufer, 6, ReqDataLength);
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataLength, SocketFlags.None);
             }
             catch
             {
@@ -251,11 +249,16 @@ namespace WF2KUtility
 
         /// <summary>
         /// Polling stops first so that no tick uses the socket while it is closing. The connect
-        /// thread is aborted last, so it cannot reopen the link once bConnected has been cleared.
+        /// thread is aborted next, so it cannot reopen the link once bConnected has been cleared.
         /// </summary>
         private void formDiagnostic_2042_FormClosed(object sender, FormClosedEventArgs e)
         {
             timerReqCmd.Enabled = false;
+
+            if (null != Thread_CntToTCP && Thread_CntToTCP.IsAlive)
+            {
+                Thread_CntToTCP.Abort();
+            }
 
             if (TCPSoc.bConnected)
             {
@@ -268,13 +271,9 @@ namespace WF2KUtility
                 }
                 catch
                 {
+                    TCPSoc.TcpSocket.Close();
                     TCPSoc.bConnected = false;
                 }
-            }
-
-            if (null != Thread_CntToTCP && Thread_CntToTCP.IsAlive)
-            {
-                Thread_CntToTCP.Abort();
             }
         }
 
@@ -288,8 +287,6 @@ namespace WF2KUtility
             byte[] AP_Header = new byte[6];           // Application Protocol Header
             byte[] ReqData = new byte[8];             // ADI:1 Bytes, FC:1 Bytes, Starting Address:2 Bytes, Quantity of Registers:2Bytes
 
-            // The buffer is reallocated as 255 zero bytes and the whole of it is sent, so
-            // everything after byte 12 goes out as zeros.
             TCPSoc.SendBufer = new byte[255];
 
             switch (FC)
@@ -313,7 +310,7 @@ namespace WF2KUtility
                     Array.Copy(ReqData, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 12, SocketFlags.None);
                         TCPSoc.ReceiveBufer = new byte[256];
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
                         // The two data bytes are taken only when byte 8 (the byte count) is 2,
@@ -352,7 +349,7 @@ namespace WF2KUtility
                     Array.Copy(ReqData, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 12, SocketFlags.None);
                         TCPSoc.ReceiveBufer = new byte[256];
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
                         if (TCPSoc.ReceiveBufer[6] == DP.NetID[0] && TCPSoc.ReceiveBufer[7] == FC && TCPSoc.ReceiveBufer[8] == 0x02)
@@ -505,6 +502,7 @@ namespace WF2KUtility
             Diagnostic_NetworkConfig = new NetworkConfig(this._ipAddress, DP, TCPSoc);
             Diagnostic_NetworkConfig.Text = "WF-2042 NetworkConfig (" + this._ipAddress + ")";
             Diagnostic_NetworkConfig.ShowDialog();
+            Diagnostic_NetworkConfig.Dispose();
             timerReqCmd.Start();
             timerReqCmd.Enabled = true;
             timerRefreshDataValue.Enabled = true;
@@ -609,7 +607,7 @@ namespace WF2KUtility
             Array.Copy(ReqData, 0, TCPSoc.SendBufer, 6, DataLength);
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
                 ErrorFlag = 1;
             }
             catch
@@ -748,7 +746,7 @@ namespace WF2KUtility
             Array.Copy(ReqData, 0, TCPSoc.SendBufer, 6, DataLength);
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
                 ErrorFlag = 1;
             }
             catch
@@ -873,7 +871,7 @@ namespace WF2KUtility
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
             }
             catch
             {
@@ -932,7 +930,7 @@ namespace WF2KUtility
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
             }
             catch
             {
@@ -1030,7 +1028,7 @@ namespace WF2KUtility
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
             }
             catch
             {
@@ -1088,7 +1086,7 @@ namespace WF2KUtility
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
             }
             catch
             {
@@ -1161,7 +1159,7 @@ namespace WF2KUtility
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
             }
             catch
             {
@@ -1247,7 +1245,7 @@ namespace WF2KUtility
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
             }
             catch
             {
@@ -1312,6 +1310,7 @@ namespace WF2KUtility
             Diagnostic_PairConnection = new PairConnection("192.168.255.2", DP, TCPSoc);
             Diagnostic_PairConnection.Text = "Pair Connection ";
             Diagnostic_PairConnection.ShowDialog();
+            Diagnostic_PairConnection.Dispose();
             timerReqCmd.Start();
             timerReqCmd.Enabled = true;
             timerRefreshDataValue.Enabled = true;

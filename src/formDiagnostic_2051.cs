@@ -152,12 +152,20 @@ namespace WF2KUtility
         private void formDiagnostic_2051_FormClosed(object sender, FormClosedEventArgs e)
         {
             timerReqCmd.Enabled = false;
+
+            // The background thread is aborted before the socket is closed, so it cannot reconnect
+            // once the form is gone.
+            if ((Thread_CntToTCP != null) && (Thread_CntToTCP.IsAlive))
+            {
+                Thread_CntToTCP.Abort();
+            }
+
             if (TCPSoc.bConnected)
             {
                 try
                 {
-                    // Shutdown, then Disconnect, then Close. If any step throws, the connection is
-                    // still flagged as down so the flag does not stay set.
+                    // Shutdown, then Disconnect, then Close. If any step throws, the socket is
+                    // still closed and the connection flagged as down.
                     TCPSoc.TcpSocket.Shutdown(SocketShutdown.Both);
                     TCPSoc.TcpSocket.Disconnect(false);
                     TCPSoc.TcpSocket.Close();
@@ -165,15 +173,9 @@ namespace WF2KUtility
                 }
                 catch
                 {
+                    TCPSoc.TcpSocket.Close();
                     TCPSoc.bConnected = false;
                 }
-            }
-
-            // The background thread is aborted after the socket is closed, so it cannot reconnect
-            // once the form is gone.
-            if ((Thread_CntToTCP != null) && (Thread_CntToTCP.IsAlive))
-            {
-                Thread_CntToTCP.Abort();
             }
 
         }
@@ -223,7 +225,7 @@ namespace WF2KUtility
 
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 12, SocketFlags.None);
                         
                         TCPSoc.ReceiveBufer = new byte[256];
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
@@ -275,7 +277,7 @@ namespace WF2KUtility
 
                     try
                     {
-                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                        TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 12, SocketFlags.None);
 
                         TCPSoc.ReceiveBufer = new byte[256];
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
@@ -426,6 +428,7 @@ namespace WF2KUtility
 
             Diagnostic_NetworkConfig.Text = "WF-2051 NetworkConfig (" + _ipAddress + ")";
             Diagnostic_NetworkConfig.ShowDialog();
+            Diagnostic_NetworkConfig.Dispose();
 
             timerReqCmd.Start();
             timerReqCmd.Enabled = true;
@@ -521,7 +524,7 @@ namespace WF2KUtility
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Header_Length, SocketFlags.None);
                 
                 status = 1;
             }
@@ -543,7 +546,7 @@ namespace WF2KUtility
                 {
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
                 
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                     {
                         PutMeesageToLog("Configuration Error !");
                     }
@@ -668,7 +671,7 @@ namespace WF2KUtility
 
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Header_Length, SocketFlags.None);
 
                     status = 1;
                 }
@@ -689,7 +692,7 @@ namespace WF2KUtility
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
 
-                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x03))
+                        if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x03))
                         {
                             PutMeesageToLog("Get RSSI Error !");
                         }
@@ -787,7 +790,7 @@ namespace WF2KUtility
 
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Header_Length, SocketFlags.None);
 
                     status = 1;
                 }

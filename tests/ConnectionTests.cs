@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -40,14 +41,12 @@ public class ConnectionTests
         }
     }
 
-    [Fact]
-    public void RepliesThatFailTheirCheckChangeNothingAndAreLogged()
+    /// <summary>
+    /// A module on port 502 that answers one connection from the slave, each reply passed
+    /// through change first.
+    /// </summary>
+    private static TcpListener Serve(ModbusSlave slave, Func<byte[], byte[]> change)
     {
-        // Another station answers: right data, wrong unit id.
-        ModbusSlave slave = new ModbusSlave { Output = System.IO.TextWriter.Null };
-        slave.Set("co:0=1");
-        slave.Set("hr:0xCD=1");
-        slave.Set("hr:0xCE=0xFFFF");
         TcpListener listener = new TcpListener(IPAddress.Loopback, 502);
         listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
         listener.Start();
@@ -58,9 +57,21 @@ public class ConnectionTests
             while (client.Receive(chunk) > 0)
             {
                 byte[] answer = slave.Process("TCP", chunk[6], chunk.Skip(7).Take(chunk[5] - 1).ToArray());
-                client.Send(new byte[] { 0, 0, 0, 0, 0, (byte)(answer.Length + 1), (byte)(chunk[6] + 1) }.Concat(answer).ToArray());
+                client.Send(change(new byte[] { 0, 0, 0, 0, 0, (byte)(answer.Length + 1), chunk[6] }.Concat(answer).ToArray()));
             }
         }) { IsBackground = true }.Start();
+        return listener;
+    }
+
+    [Fact]
+    public void RepliesThatFailTheirCheckChangeNothingAndAreLogged()
+    {
+        // Another station answers: right data, wrong unit id.
+        ModbusSlave slave = new ModbusSlave { Output = System.IO.TextWriter.Null };
+        slave.Set("co:0=1");
+        slave.Set("hr:0xCD=1");
+        slave.Set("hr:0xCE=0xFFFF");
+        TcpListener listener = Serve(slave, reply => { reply[6]++; return reply; });
         try
         {
             formDiagnostic_2042 form = Ui.Open<formDiagnostic_2042>();
@@ -84,7 +95,35 @@ public class ConnectionTests
     }
 
     [Fact]
-    public void AWindowMarksAModuleThatStopsAnsweringAndReconnectsWhenItIsBack()
+    public void AnExceptionReplyToATypeWriteChangesNoType()
+    {
+        // The module refuses every register write with exception 4, from the right unit id.
+        ModbusSlave slave = new ModbusSlave { Output = System.IO.TextWriter.Null };
+        slave.Set("hr:51=3");
+        TcpListener listener = Serve(slave, reply => reply[7] == 16 ? new byte[] { 0, 0, 0, 0, 0, 3, reply[6], 0x90, 4 } : reply);
+        try
+        {
+            formDiagnostic_2026 form = Ui.Open<formDiagnostic_2026>();
+            ListView list = Ui.Field<ListView>(form, "lvChOverview");
+            Ui.Until(() => list.Items[0].SubItems[MainForm.IDX_COLUMN_TYPE].Text == "+/-10 V", "type column");
+
+            list.Items[0].Selected = true;
+            Ui.Field<ComboBox>(form, "cbxAITypeCode").SelectedIndex = 4;
+            Ui.Field<Button>(form, "btnSetType").PerformClick();
+            Assert.EndsWith("Configuration Error !", Ui.LastLog(form));
+            Assert.Equal(3, Ui.Field<DevicePar>(form, "DP").AI_CH_TypeCode[0]);
+        }
+        finally
+        {
+            Ui.CloseAll();
+            listener.Stop();
+        }
+    }
+
+    [Theory]
+    [InlineData(typeof(formDiagnostic_2042))]
+    [InlineData(typeof(formDiagnostic_2026))]
+    public void AWindowMarksAModuleThatStopsAnsweringAndReconnectsWhenItIsBack(Type window)
     {
         // A module that takes the connection and never answers, then is gone.
         TcpListener silent = new TcpListener(IPAddress.Loopback, 502);
@@ -97,13 +136,14 @@ public class ConnectionTests
         Timer deadline = new Timer(state => hung.Close(), null, 60000, Timeout.Infinite);
         try
         {
-            formDiagnostic_2042 form = Ui.Open<formDiagnostic_2042>("Disconnect", 40000);
+            // The WF-2026 window is still at its first read, of the parameters.
+            Form form = (Form)typeof(Ui).GetMethod("Open").MakeGenericMethod(window).Invoke(null, new object[] { "Disconnect", 50000 });
             Assert.NotNull(hung);
 
-            using (Module module = new Module("co:6=1"))
+            using (Module module = new Module("co:1=1"))
             {
                 Ui.Until(() => form.Text.EndsWith(" - Connect"), "Connect");
-                Ui.Until(() => Ui.Led(form.DO[6]) == "red", "DO 6 red");
+                Ui.Until(() => Ui.Led(Ui.Field<PictureBox[]>(form, "DO")[1]) == "red", "DO 1 red");
             }
         }
         finally

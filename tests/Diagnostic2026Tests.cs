@@ -115,10 +115,15 @@ public class Diagnostic2026Tests
     [Fact]
     public void DeviceSettingWritesTheFilterThenConfirms()
     {
-        using (Module module = new Module("hr:0x4B=7", "hr:0x4D=7"))
+        // A filter beyond the list (2) leaves none selected; Set then sends nothing.
+        using (Module module = new Module("hr:0x4B=7", "hr:0x4C=2", "hr:0x4D=7"))
         {
             formDiagnostic_2026 form = Ui.Open<formDiagnostic_2026>();
             Ui.Until(() => module.Received("fc=4"), "value polling");
+            Ui.Field<Button>(form, "btnSetDeviceSetting").PerformClick();
+            Assert.EndsWith("Device Setting Error !", Ui.LastLog(form));
+            Assert.False(module.Received("fc=16"));
+            Assert.True(Ui.Field<Timer>(form, "timerReqCmd").Enabled);
 
             Ui.Field<ComboBox>(form, "cbxFilterRejection").SelectedIndex = 1;
             Ui.Field<Button>(form, "btnSetDeviceSetting").PerformClick();

@@ -22,6 +22,7 @@ public class PairConnectionTests
             formDiagnostic_2042 form = Ui.Open<formDiagnostic_2042>();
             List<string> boxes = Ui.AnswerMessageBoxes();
             string[] shown = null;
+            string pasted = null;
             KeyPressEventArgs letter = new KeyPressEventArgs('x');
 
             Ui.WhenShown<PairConnection>(dialog =>
@@ -32,9 +33,13 @@ public class PairConnectionTests
                     .Select(name => name == "chbxIOPC" ? Ui.Field<CheckBox>(dialog, name).Checked.ToString() : Ui.Field<Control>(dialog, name).Text)
                     .ToArray();
 
-                // The IP boxes take digits only and clamp to 255.
+                // The IP boxes take digits only and clamp to 255; pasted text that is no number
+                // becomes 0.
                 TextBox ip0 = Ui.Field<TextBox>(dialog, "tbIP0");
                 Ui.Raise(ip0, "OnKeyPress", letter);
+                ip0.Text = "1.2";
+                Ui.Raise(ip0, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.V));
+                pasted = ip0.Text;
                 ip0.Text = "300";
                 Ui.Raise(ip0, "OnKeyUp", new KeyEventArgs(Keys.D0));
                 Ui.Field<NumericUpDown>(dialog, "UpDownScanT").Value = 2000;
@@ -45,10 +50,37 @@ public class PairConnectionTests
 
             Assert.Equal(new[] { "True", "1000", "15", "5", "2", "3", "8", "10", "0", "0", "7" }, shown);
             Assert.True(letter.Handled);
+            Assert.Equal("0", pasted);
             Assert.Equal(new[] { "Download Parameter OK", "Upload Parameter OK" }, boxes);
             Assert.Equal(new ushort[] { 1, 2000, 0, 15000, 0, 5, 502, 0, 2, 3, 8, 10, 0, 0, 255 },
                 module.Slave.HoldingRegisters.Skip(0xD3).Take(15));
             Assert.Equal(0x5049, module.Slave.HoldingRegisters[0xFF]);
+
+            // A scan time under 500 ms, a timeout under 10 s and an I/O count of 0 show as the
+            // boxes' minimums when read, and the dialog opens again with what was read.
+            module.Slave.Set("hr:0xD4=100");
+            module.Slave.Set("hr:0xD6=5000");
+            module.Slave.Set("hr:0xDD=0");
+            string[] limited = { "UpDownScanT", "UpDownCommTO", "UpDownScanIOCount" };
+            string[] read = null;
+            string[] reopened = null;
+            Ui.WhenShown<PairConnection>(dialog =>
+            {
+                Ui.Field<Button>(dialog, "btRpar").PerformClick();
+                read = limited.Select(name => Ui.Field<Control>(dialog, name).Text).ToArray();
+                dialog.Close();
+            });
+            Ui.Field<Button>(form, "btnPCConfig").PerformClick();
+            Ui.WhenShown<PairConnection>(dialog =>
+            {
+                reopened = limited.Select(name => Ui.Field<Control>(dialog, name).Text).ToArray();
+                dialog.Close();
+            });
+            Ui.Field<Button>(form, "btnPCConfig").PerformClick();
+
+            Assert.Equal("Download Parameter OK", boxes.Last());
+            Assert.Equal(new[] { "500", "10", "1" }, read);
+            Assert.Equal(new[] { "500", "10", "16" }, reopened);
         }
     }
 
@@ -98,17 +130,21 @@ public class PairConnectionTests
         {
             module.Slave.Stop();
             formDiagnostic_2042 form = Ui.Open<formDiagnostic_2042>("Disconnect");
+            List<string> boxes = Ui.AnswerMessageBoxes();
             int shownInterface = -1;
             bool comEnabled = false;
 
             Ui.WhenShown<PairConnection>(dialog =>
             {
+                // Before the fallback a write has nothing to send, and says no more.
+                Ui.Field<Button>(dialog, "btWpar").PerformClick();
                 Ui.Until(() => Ui.Field<ComboBox>(dialog, "cbxInterface").SelectedIndex == 1, "RS-232", 5000);
                 shownInterface = Ui.Field<ComboBox>(dialog, "cbxInterface").SelectedIndex;
                 comEnabled = Ui.Field<ComboBox>(dialog, "cbxCOM").Enabled;
                 dialog.Close();
             });
             Ui.Field<Button>(form, "btnPCConfig").PerformClick();
+            Assert.Equal(new[] { "Wi-Fi Disconnected !" }, boxes);
             Assert.Equal(1, shownInterface);
             Assert.True(comEnabled);
         }

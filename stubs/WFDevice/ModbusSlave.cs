@@ -1,9 +1,9 @@
 // Stand-in for a WF-2026, WF-2042 or WF-2051 Wi-Fi I/O module, which these machines do not have.
 // It is a plain Modbus slave, not a model of the module's firmware: four tables over all
-// addresses, zero at start, shared by every connection of both interfaces. Modbus/TCP takes one
-// request per chunk received; the RTU interface takes raw RTU frames with CRC over a TCP
-// connection (a socat pseudo-terminal turns it into a serial line). Every request is printed as
-// one line to Output.
+// addresses, zero at start, shared by every connection of both interfaces. Modbus/TCP reads
+// requests from the stream one after another; the RTU interface takes raw RTU frames with CRC
+// over a TCP connection (a socat pseudo-terminal turns it into a serial line). Every request is
+// printed as one line to Output.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -125,31 +125,49 @@ namespace WFDevice
         }
 
         /// <summary>
-        /// One chunk is one request: the 6-byte header, then as many bytes as its length field
-        /// says. The reply echoes the header's ids and the unit id.
+        /// Reads the connection as a stream of requests: each is the 6-byte header, then as many
+        /// bytes as its length field says. The reply echoes the header's ids and the unit id. A
+        /// header whose length is under 2 is no request: the stream is broken and the connection
+        /// is closed.
         /// </summary>
         private void ServeTcp(Socket client)
         {
+            List<byte> received = new List<byte>();
             byte[] chunk = new byte[1024];
             int n;
             while ((n = client.Receive(chunk)) > 0)
             {
-                int length = (chunk[4] << 8) | chunk[5];
-                if (n < 8 || length < 2 || n < 6 + length)
+                for (int i = 0; i < n; i++)
                 {
-                    continue;
+                    received.Add(chunk[i]);
                 }
-                byte[] pdu = new byte[length - 1];
-                Array.Copy(chunk, 7, pdu, 0, pdu.Length);
-                byte[] answer = Process("TCP", chunk[6], pdu);
+                while (received.Count >= 6)
+                {
+                    int length = (received[4] << 8) | received[5];
+                    if (length < 2)
+                    {
+                        Print("TCP broken stream, connection closed: " + BitConverter.ToString(received.GetRange(0, 6).ToArray()));
+                        client.Close();
+                        return;
+                    }
+                    if (received.Count < 6 + length)
+                    {
+                        break;
+                    }
+                    byte[] request = received.GetRange(0, 6 + length).ToArray();
+                    received.RemoveRange(0, 6 + length);
+                    byte[] pdu = new byte[length - 1];
+                    Array.Copy(request, 7, pdu, 0, pdu.Length);
+                    byte[] answer = Process("TCP", request[6], pdu);
 
-                byte[] reply = new byte[7 + answer.Length];
-                Array.Copy(chunk, 0, reply, 0, 4);
-                reply[4] = (byte)((answer.Length + 1) >> 8);
-                reply[5] = (byte)(answer.Length + 1);
-                reply[6] = chunk[6];
-                Array.Copy(answer, 0, reply, 7, answer.Length);
-                client.Send(reply);
+                    byte[] reply = new byte[7 + answer.Length];
+                    Array.Copy(request, 0, reply, 0, 4);
+                    reply[4] = (byte)((answer.Length + 1) >> 8);
+                    reply[5] = (byte)(answer.Length + 1);
+                    reply[6] = request[6];
+                    Array.Copy(answer, 0, reply, 7, answer.Length);
+                    client.Send(reply);
+                }
             }
             client.Close();
         }
@@ -304,15 +322,10 @@ namespace WFDevice
                 }
                 else
                 {
-                    // 15 and 16: the byte count at pdu[5] says how much data follows. For 16 as
-                    // many registers are stored as the byte count carries.
+                    // 15 and 16: the byte count at pdu[5] must be the one the quantity needs, two
+                    // bytes a register or one bit a coil, and that much data must follow.
                     int bytes = pdu.Length >= 6 ? pdu[5] : 0;
-                    int quantity = count;
-                    if (fc == 16)
-                    {
-                        count = bytes / 2;
-                    }
-                    error = pdu.Length < 6 + bytes || bytes < (count + 7) / 8 ? (byte)3 : Check(address, count);
+                    error = pdu.Length < 6 + bytes || bytes != (fc == 16 ? 2 * count : (count + 7) / 8) ? (byte)3 : Check(address, count);
                     for (int i = 0; error == 0 && i < count; i++)
                     {
                         if (fc == 15)
@@ -326,7 +339,7 @@ namespace WFDevice
                             values.Add("0x" + HoldingRegisters[address + i].ToString("X4"));
                         }
                     }
-                    data.AddRange(new byte[] { pdu[1], pdu[2], (byte)(quantity >> 8), (byte)quantity });
+                    data.AddRange(new byte[] { pdu[1], pdu[2], pdu[3], pdu[4] });
                 }
             }
 
