@@ -1604,11 +1604,8 @@ namespace WF2KUtility
         private void SendModbusReqCMD(byte FC, byte RefNum, byte Count)
         {
             byte ReqDataCount = 0;
-            // Despite the trailing comments, sendData holds the 6-byte MBAP header and
-            // sendHeaderData holds the 6-byte PDU; they are copied to offsets 0 and 6 in that
-            // order.
-            byte[] sendData = new byte[6];                      // Modbus Request Header
-            byte[] sendHeaderData = new byte[8];                // Modbus respond Header
+            byte[] sendHeaderData = new byte[6];                // Modbus Request Header
+            byte[] sendData = new byte[8];                      // Modbus Request Data
             int ValuePositionIndex = 0;
 
             // 清零
@@ -1621,25 +1618,25 @@ namespace WF2KUtility
                     ReqDataCount = 6;                           // The length of requset data 
 
                     // 设置Modbus/TCP Header, Length = Data + 2
-                    sendData[0] = 0x00;
-                    sendData[1] = 0x00;
-                    sendData[2] = 0x00;
-                    sendData[3] = 0x00;
-                    sendData[4] = 0x00;
-                    sendData[5] = ReqDataCount;
+                    sendHeaderData[0] = 0x00;
+                    sendHeaderData[1] = 0x00;
+                    sendHeaderData[2] = 0x00;
+                    sendHeaderData[3] = 0x00;
+                    sendHeaderData[4] = 0x00;
+                    sendHeaderData[5] = ReqDataCount;
 
                     // 功能码+数据
-                    sendHeaderData[0] = DP.NetID[0];
-                    sendHeaderData[1] = FC;
+                    sendData[0] = DP.NetID[0];
+                    sendData[1] = FC;
                     // RefNum and Count are bytes, so the high-byte expressions always give 0;
                     // addresses and counts above 255 cannot be requested through this method.
-                    sendHeaderData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
-                    sendHeaderData[3] = Convert.ToByte(RefNum & 0xFF);
-                    sendHeaderData[4] = Convert.ToByte((Count >> 8) & 0xFF);
-                    sendHeaderData[5] = Convert.ToByte(Count & 0xFF);
+                    sendData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
+                    sendData[3] = Convert.ToByte(RefNum & 0xFF);
+                    sendData[4] = Convert.ToByte((Count >> 8) & 0xFF);
+                    sendData[5] = Convert.ToByte(Count & 0xFF);
 
-                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 6, 6);
 
                     // 发送并检查
                     try
@@ -1671,23 +1668,23 @@ namespace WF2KUtility
                     ReqDataCount = 6;                           // The length of requset data 
 
                     // 设置Modbus/TCP Header, Length = Data + 2
-                    sendData[0] = 0x00;
-                    sendData[1] = 0x00;
-                    sendData[2] = 0x00;
-                    sendData[3] = 0x00;
-                    sendData[4] = 0x00;
-                    sendData[5] = ReqDataCount;
+                    sendHeaderData[0] = 0x00;
+                    sendHeaderData[1] = 0x00;
+                    sendHeaderData[2] = 0x00;
+                    sendHeaderData[3] = 0x00;
+                    sendHeaderData[4] = 0x00;
+                    sendHeaderData[5] = ReqDataCount;
 
                     // 功能码+数据
-                    sendHeaderData[0] = DP.NetID[0];
-                    sendHeaderData[1] = FC;
-                    sendHeaderData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
-                    sendHeaderData[3] = Convert.ToByte(RefNum & 0xFF);
-                    sendHeaderData[4] = Convert.ToByte((Count >> 8) & 0xFF);
-                    sendHeaderData[5] = Convert.ToByte(Count & 0xFF);
+                    sendData[0] = DP.NetID[0];
+                    sendData[1] = FC;
+                    sendData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
+                    sendData[3] = Convert.ToByte(RefNum & 0xFF);
+                    sendData[4] = Convert.ToByte((Count >> 8) & 0xFF);
+                    sendData[5] = Convert.ToByte(Count & 0xFF);
 
-                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 6, 6);
 
                     // 发送并检查
                     try
@@ -1716,23 +1713,23 @@ namespace WF2KUtility
                     ReqDataCount = 6;                           // The length of requset data 
 
                     // 设置Modbus/TCP Header, Length = Data + 2
-                    sendData[0] = 0x00;
-                    sendData[1] = 0x00;
-                    sendData[2] = 0x00;
-                    sendData[3] = 0x00;
-                    sendData[4] = 0x00;
-                    sendData[5] = ReqDataCount;
+                    sendHeaderData[0] = 0x00;
+                    sendHeaderData[1] = 0x00;
+                    sendHeaderData[2] = 0x00;
+                    sendHeaderData[3] = 0x00;
+                    sendHeaderData[4] = 0x00;
+                    sendHeaderData[5] = ReqDataCount;
 
                     // 功能码+数据
-                    sendHeaderData[0] = DP.NetID[0];
-                    sendHeaderData[1] = FC;
-                    sendHeaderData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
-                    sendHeaderData[3] = Convert.ToByte(RefNum & 0xFF);
-                    sendHeaderData[4] = Convert.ToByte((Count >> 8) & 0xFF);
-                    sendHeaderData[5] = Convert.ToByte(Count & 0xFF);
+                    sendData[0] = DP.NetID[0];
+                    sendData[1] = FC;
+                    sendData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
+                    sendData[3] = Convert.ToByte(RefNum & 0xFF);
+                    sendData[4] = Convert.ToByte((Count >> 8) & 0xFF);
+                    sendData[5] = Convert.ToByte(Count & 0xFF);
 
-                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 6, 6);
 
                     // 发送并检查
                     try
@@ -1785,23 +1782,23 @@ namespace WF2KUtility
                     ReqDataCount = 6;                           // The length of requset data     
                    
                     // 设置Modbus/TCP Header, Length = Data + 2
-                    sendData[0] = 0x00;
-                    sendData[1] = 0x00;
-                    sendData[2] = 0x00;
-                    sendData[3] = 0x00;
-                    sendData[4] = 0x00;
-                    sendData[5] = ReqDataCount;
+                    sendHeaderData[0] = 0x00;
+                    sendHeaderData[1] = 0x00;
+                    sendHeaderData[2] = 0x00;
+                    sendHeaderData[3] = 0x00;
+                    sendHeaderData[4] = 0x00;
+                    sendHeaderData[5] = ReqDataCount;
 
                     // 功能码+数据
-                    sendHeaderData[0] = DP.NetID[0];
-                    sendHeaderData[1] = FC;
-                    sendHeaderData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
-                    sendHeaderData[3] = Convert.ToByte(RefNum & 0xFF);
-                    sendHeaderData[4] = Convert.ToByte((Count >> 8) & 0xFF);
-                    sendHeaderData[5] = Convert.ToByte(Count & 0xFF);
+                    sendData[0] = DP.NetID[0];
+                    sendData[1] = FC;
+                    sendData[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
+                    sendData[3] = Convert.ToByte(RefNum & 0xFF);
+                    sendData[4] = Convert.ToByte((Count >> 8) & 0xFF);
+                    sendData[5] = Convert.ToByte(Count & 0xFF);
 
-                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(sendHeaderData, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(sendData, 0, TCPSoc.SendBufer, 6, 6);
 
                     // 发送并检查
                     try
@@ -2308,7 +2305,7 @@ namespace WF2KUtility
             byte[] sendReqData = new byte[255];
             byte[] sendHeaderData = new byte[8];           // Modbus respond Header
 
-            ushort iTmpBA = 0;
+            ushort status = 0;
 
             // 暂停轮询定时器
             this.timerReqCmd.Stop();
@@ -2414,14 +2411,14 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
-                    iTmpBA = 1;
+                    status = 1;
                 }
                 catch
                 {
-                    iTmpBA = 0;
+                    status = 0;
                 }
 
-                if (iTmpBA == 0)
+                if (status == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -2484,7 +2481,7 @@ namespace WF2KUtility
             byte[] sendReqData = new byte[255];
             byte[] sendHeaderData = new byte[8];           // Modbus respond Header
 
-            ushort iTmpBA = 0;
+            ushort status = 0;
 
             // 清零
             Array.Clear(sendReqData, 0, 255);
@@ -2524,14 +2521,14 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
-                    iTmpBA = 1;
+                    status = 1;
                 }
                 catch
                 {
-                    iTmpBA = 0;
+                    status = 0;
                 }
 
-                if (iTmpBA == 0)
+                if (status == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -2565,7 +2562,7 @@ namespace WF2KUtility
             byte[] sendReqData = new byte[255];
             byte[] sendHeaderData = new byte[8];           // Modbus respond Header
 
-            ushort iTmpBA = 0;
+            ushort status = 0;
 
             // 暂停轮询定时器
             this.timerReqCmd.Stop();
@@ -2612,14 +2609,14 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
-                    iTmpBA = 1;
+                    status = 1;
                 }
                 catch
                 {
-                    iTmpBA = 0;
+                    status = 0;
                 }
 
-                if (iTmpBA == 0)
+                if (status == 0)
                 {
                     PutMeesageToLog("Set CJC enable failure !");
                 }
@@ -2657,7 +2654,7 @@ namespace WF2KUtility
             byte[] sendReqData = new byte[255];
             byte[] sendHeaderData = new byte[8];           // Modbus respond Header
 
-            ushort iTmpBA = 0;
+            ushort status = 0;
 
             // 暂停轮询定时器
             this.timerReqCmd.Stop();
@@ -2700,14 +2697,14 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
-                    iTmpBA = 1;
+                    status = 1;
                 }
                 catch
                 {
-                    iTmpBA = 0;
+                    status = 0;
                 }
 
-                if (iTmpBA == 0)
+                if (status == 0)
                 {
                     PutMeesageToLog("Set CJC offset failure !");
                 }
@@ -2753,7 +2750,7 @@ namespace WF2KUtility
             byte[] sendReqData = new byte[255];
             byte[] sendHeaderData = new byte[8];           // Modbus respond Header
 
-            ushort iTmpBA = 0; 
+            ushort status = 0; 
 
             // No filter is selected when the device reported one beyond the list.
             if (this.cbxFilterRejection.SelectedIndex < 0)
@@ -2812,14 +2809,14 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
-                    iTmpBA = 1;
+                    status = 1;
                 }
                 catch
                 {
-                    iTmpBA = 0;
+                    status = 0;
                 }
 
-                if (iTmpBA == 0)
+                if (status == 0)
                 {
                     PutMeesageToLog("Device Setting Error !");
                 }
@@ -2933,7 +2930,7 @@ namespace WF2KUtility
             byte[] sendReqData = new byte[255];
             byte[] sendHeaderData = new byte[8];           // Modbus respond Header
 
-            ushort iTmpBA = 0;
+            ushort status = 0;
 
             // 暂停轮询定时器
             this.timerReqCmd.Stop();
@@ -2974,14 +2971,14 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + ReqDataCount, SocketFlags.None);
-                    iTmpBA = 1;
+                    status = 1;
                 }
                 catch
                 {
-                    iTmpBA = 0;
+                    status = 0;
                 }
 
-                if (iTmpBA == 0)
+                if (status == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }

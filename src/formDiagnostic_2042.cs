@@ -566,7 +566,7 @@ namespace WF2KUtility
             byte DataLength = 0;
             byte[] ReqData = new byte[255];
             byte[] AP_Header = new byte[8];
-            ushort ErrorFlag = 0;
+            ushort status = 0;
 
             Array.Clear(ReqData, 0, 255);
             DataLength = 9;
@@ -608,13 +608,13 @@ namespace WF2KUtility
             try
             {
                 TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
-                ErrorFlag = 1;
+                status = 1;
             }
             catch
             {
-                ErrorFlag = 0;
+                status = 0;
             }
-            if (ErrorFlag == 0)
+            if (status == 0)
             {
                 PutMeesageToLog("Configuration Error !");
                 return;
@@ -705,7 +705,7 @@ namespace WF2KUtility
             byte[] ReqData = new byte[255];
             byte[] AP_Header = new byte[8];
 
-            ushort ErrorFlag;
+            ushort status;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -747,13 +747,13 @@ namespace WF2KUtility
             try
             {
                 TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + DataLength, SocketFlags.None);
-                ErrorFlag = 1;
+                status = 1;
             }
             catch
             {
-                ErrorFlag = 0;
+                status = 0;
             }
-            if (ErrorFlag == 0)
+            if (status == 0)
             {
                 PutMeesageToLog("Configuration Error !");
                 timerReqCmd.Start();

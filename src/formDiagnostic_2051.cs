@@ -486,23 +486,23 @@ namespace WF2KUtility
         /// </summary>
         private void SendConfirmCMD(byte RefNum, UInt16 Value)
         {
-            byte SendBufer_Header_Length = 0x00;
-            byte[] SendBufer_Header = new byte[255];
-            byte[] SendBufer_All = new byte[8];
+            byte SendBufer_Info_Length = 0x00;
+            byte[] SendBufer_Info = new byte[255];
+            byte[] SendBufer_Header = new byte[8];
             UInt16 status = 0;
-            System.Array.Clear(SendBufer_Header, 0, 255);
+            System.Array.Clear(SendBufer_Info, 0, 255);
 
             #region Command Init
-            SendBufer_Header_Length = 0x09;
-            SendBufer_Header[0] = DP.NetID[0];     //Index 0: NetID
-            SendBufer_Header[1] = 0x10;   //Index 1: FC Code
-		    SendBufer_Header[2] = Convert.ToByte((RefNum >> 8) & 0xFF); //Index 2: RefNum Hi
-            SendBufer_Header[3] = Convert.ToByte((RefNum) & 0xFF); //Index 3: RefNum Lo
-            SendBufer_Header[4] = 0x00; //Index 4: Count Hi
-            SendBufer_Header[5] = 0x01; //Index 5: Count Lo
-            SendBufer_Header[6] = 0x02; //Index 6: byte count
-            SendBufer_Header[7] = Convert.ToByte((Value >> 8) & 0xFF); //Index 7: Value hi
-            SendBufer_Header[8] = Convert.ToByte((Value) & 0xFF); //Index 8: Value Lo
+            SendBufer_Info_Length = 0x09;
+            SendBufer_Info[0] = DP.NetID[0];     //Index 0: NetID
+            SendBufer_Info[1] = 0x10;   //Index 1: FC Code
+		    SendBufer_Info[2] = Convert.ToByte((RefNum >> 8) & 0xFF); //Index 2: RefNum Hi
+            SendBufer_Info[3] = Convert.ToByte((RefNum) & 0xFF); //Index 3: RefNum Lo
+            SendBufer_Info[4] = 0x00; //Index 4: Count Hi
+            SendBufer_Info[5] = 0x01; //Index 5: Count Lo
+            SendBufer_Info[6] = 0x02; //Index 6: byte count
+            SendBufer_Info[7] = Convert.ToByte((Value >> 8) & 0xFF); //Index 7: Value hi
+            SendBufer_Info[8] = Convert.ToByte((Value) & 0xFF); //Index 8: Value Lo
 
             #endregion
             // The frame is built before this check, but nothing is sent while the link is down.
@@ -512,19 +512,19 @@ namespace WF2KUtility
                 return;
             }
 
-            SendBufer_All[0] = 0x00;
-            SendBufer_All[1] = 0x00;
-            SendBufer_All[2] = 0x00;
-            SendBufer_All[3] = 0x00;
-            SendBufer_All[4] = 0x00;
-            SendBufer_All[5] = SendBufer_Header_Length;
+            SendBufer_Header[0] = 0x00;
+            SendBufer_Header[1] = 0x00;
+            SendBufer_Header[2] = 0x00;
+            SendBufer_Header[3] = 0x00;
+            SendBufer_Header[4] = 0x00;
+            SendBufer_Header[5] = SendBufer_Info_Length;
 
-            Array.Copy(SendBufer_All, 0, TCPSoc.SendBufer, 0, 6);
-            Array.Copy(SendBufer_Header, 0, TCPSoc.SendBufer, 6, SendBufer_Header_Length);
+            Array.Copy(SendBufer_Header, 0, TCPSoc.SendBufer, 0, 6);
+            Array.Copy(SendBufer_Info, 0, TCPSoc.SendBufer, 6, SendBufer_Info_Length);
 
             try
             {
-                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Header_Length, SocketFlags.None);
+                TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Info_Length, SocketFlags.None);
                 
                 status = 1;
             }
@@ -632,26 +632,26 @@ namespace WF2KUtility
         /// </summary>
         private void btnGetRSSI_Click(object sender, EventArgs e)
         {
-            byte SendBufer_Header_Length = 0x00;
-            byte[] SendBufer_Header = new byte[255];
-            byte[] SendBufer_All = new byte[8];
+            byte SendBufer_Info_Length = 0x00;
+            byte[] SendBufer_Info = new byte[255];
+            byte[] SendBufer_Header = new byte[8];
             UInt16 status = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
-            System.Array.Clear(SendBufer_Header, 0, 255);
+            System.Array.Clear(SendBufer_Info, 0, 255);
 
             #region Command Init
             // Length 6 covers the unit identifier, function code, two reference bytes and two
             // count bytes of a read of one holding register.
-            SendBufer_Header_Length = 6;
-            SendBufer_Header[0] = DP.NetID[0];     //Index 0: NetID
-            SendBufer_Header[1] = 0x03;   //Index 1: FC Code
-            SendBufer_Header[2] = 0x00; //Index 2: RefNum Hi
-            SendBufer_Header[3] = Convert.ToByte(0xF6); //Index 3: RefNum Lo //IA_ComWiFiRSSI_0                
-            SendBufer_Header[4] = 0x00; //Index 4: Count Hi
-            SendBufer_Header[5] = 0x01; //Index 5: Count Lo
+            SendBufer_Info_Length = 6;
+            SendBufer_Info[0] = DP.NetID[0];     //Index 0: NetID
+            SendBufer_Info[1] = 0x03;   //Index 1: FC Code
+            SendBufer_Info[2] = 0x00; //Index 2: RefNum Hi
+            SendBufer_Info[3] = Convert.ToByte(0xF6); //Index 3: RefNum Lo //IA_ComWiFiRSSI_0                
+            SendBufer_Info[4] = 0x00; //Index 4: Count Hi
+            SendBufer_Info[5] = 0x01; //Index 5: Count Lo
             #endregion
             if (!TCPSoc.bConnected)
             {
@@ -659,19 +659,19 @@ namespace WF2KUtility
             }
             else
             {
-                SendBufer_All[0] = 0x00;
-                SendBufer_All[1] = 0x00;
-                SendBufer_All[2] = 0x00;
-                SendBufer_All[3] = 0x00;
-                SendBufer_All[4] = 0x00;
-                SendBufer_All[5] = SendBufer_Header_Length;
+                SendBufer_Header[0] = 0x00;
+                SendBufer_Header[1] = 0x00;
+                SendBufer_Header[2] = 0x00;
+                SendBufer_Header[3] = 0x00;
+                SendBufer_Header[4] = 0x00;
+                SendBufer_Header[5] = SendBufer_Info_Length;
 
-                Array.Copy(SendBufer_All, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(SendBufer_Header, 0, TCPSoc.SendBufer, 6, SendBufer_Header_Length);
+                Array.Copy(SendBufer_Header, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(SendBufer_Info, 0, TCPSoc.SendBufer, 6, SendBufer_Info_Length);
 
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Header_Length, SocketFlags.None);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Info_Length, SocketFlags.None);
 
                     status = 1;
                 }
@@ -736,9 +736,9 @@ namespace WF2KUtility
         /// </summary>
         private void btnClrCNT_Click(object sender, EventArgs e)
         {
-            byte SendBufer_Header_Length = 0x00;
-            byte[] SendBufer_Header = new byte[255];
-            byte[] SendBufer_All = new byte[8];
+            byte SendBufer_Info_Length = 0x00;
+            byte[] SendBufer_Info = new byte[255];
+            byte[] SendBufer_Header = new byte[8];
             UInt16 status = 0;
             bool[] boolVals ={
                 CHKBOX[0].Checked,
@@ -757,20 +757,20 @@ namespace WF2KUtility
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
-            System.Array.Clear(SendBufer_Header, 0, 255);
+            System.Array.Clear(SendBufer_Info, 0, 255);
 
             #region Command Init
             // Length 8 covers the unit identifier, function code, two reference bytes, two count
             // bytes, the byte count of 1 and the single mask byte for 8 coils from reference 10.
-            SendBufer_Header_Length = 0x08;
-            SendBufer_Header[0] = DP.NetID[0];     //Index 0: NetID
-            SendBufer_Header[1] = 0x0F;   //Index 1: FC Code
-            SendBufer_Header[2] = 0x00; //Index 2: RefNum Hi
-            SendBufer_Header[3] = 0x0A; //Index 3: RefNum Lo
-            SendBufer_Header[4] = 0x00; //Index 4: Count Hi
-            SendBufer_Header[5] = 0x08; //Index 5: Count Lo
-            SendBufer_Header[6] = 0x01;
-            SendBufer_Header[7] = CHprotectVal_LSB;
+            SendBufer_Info_Length = 0x08;
+            SendBufer_Info[0] = DP.NetID[0];     //Index 0: NetID
+            SendBufer_Info[1] = 0x0F;   //Index 1: FC Code
+            SendBufer_Info[2] = 0x00; //Index 2: RefNum Hi
+            SendBufer_Info[3] = 0x0A; //Index 3: RefNum Lo
+            SendBufer_Info[4] = 0x00; //Index 4: Count Hi
+            SendBufer_Info[5] = 0x08; //Index 5: Count Lo
+            SendBufer_Info[6] = 0x01;
+            SendBufer_Info[7] = CHprotectVal_LSB;
             #endregion
             if (!TCPSoc.bConnected)
             {
@@ -778,19 +778,19 @@ namespace WF2KUtility
             }
             else
             {
-                SendBufer_All[0] = 0x00;
-                SendBufer_All[1] = 0x00;
-                SendBufer_All[2] = 0x00;
-                SendBufer_All[3] = 0x00;
-                SendBufer_All[4] = 0x00;
-                SendBufer_All[5] = SendBufer_Header_Length;
+                SendBufer_Header[0] = 0x00;
+                SendBufer_Header[1] = 0x00;
+                SendBufer_Header[2] = 0x00;
+                SendBufer_Header[3] = 0x00;
+                SendBufer_Header[4] = 0x00;
+                SendBufer_Header[5] = SendBufer_Info_Length;
 
-                Array.Copy(SendBufer_All, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(SendBufer_Header, 0, TCPSoc.SendBufer, 6, SendBufer_Header_Length);
+                Array.Copy(SendBufer_Header, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(SendBufer_Info, 0, TCPSoc.SendBufer, 6, SendBufer_Info_Length);
 
                 try
                 {
-                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Header_Length, SocketFlags.None);
+                    TCPSoc.TcpSocket.Send(TCPSoc.SendBufer, 6 + SendBufer_Info_Length, SocketFlags.None);
 
                     status = 1;
                 }
