@@ -25,7 +25,6 @@ namespace WF2KUtility
         // Analog input (WF-2026)
         public byte[] AI_CH_Enable = new byte[2];
         public byte[] AI_CH_TypeCode = new byte[5];
-        public byte[,] AI_CH_TC_OFS = new byte[5, 2];
         public byte[] AI_MOD_FMT = new byte[1];
         public byte[] AI_ADC_FLT = new byte[1];
         public byte[] AI_BRK_DET = new byte[1];

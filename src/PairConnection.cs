@@ -214,15 +214,11 @@ namespace WF2KUtility
             byte[] DTGBufer = new byte[32];
             byte[] RecBufer = new byte[255];
             byte[] TCP_CMD = new byte[8];
-            byte[] crcInit = new byte[2];
-            byte[] crc = crcInit;
+            byte[] crc = new byte[2];
 
             ushort rs = 0;
             ushort Length = 0;
             byte NG_Flag = 1;
-
-            byte[] RegValueObtain = new byte[3];
-            byte[] InitAO = new byte[1];
 
             // Combo index 0 holds ID 1, so the index plus one is the station ID that request
             // frames are addressed to.
@@ -343,7 +339,7 @@ namespace WF2KUtility
                         // The expected reply length is the register count times 2 plus 5 (station
                         // ID, function, byte count, 2 CRC bytes). For 15 registers that is 35
                         // bytes, which fits in a byte.
-                        re_len = Convert.ToByte(Convert.ToByte(DTGBufer[5] * d_num) + Convert.ToByte(5));
+                        re_len = Convert.ToByte(Convert.ToByte(DTGBufer[5] * d_num) + 5);
                         rs = UART_NET.UART.Receive_Binary(COMPort, RecBufer, 500, re_len, ref Length);
 
                         if (rs == 0)
@@ -449,13 +445,6 @@ namespace WF2KUtility
                             {
                                 if (Indx == 0)
                                 {
-                                    // RegValueObtain and InitAO are filled but not read anywhere
-                                    // in this handler.
-                                    RegValueObtain[0] = TCPSoc.ReceiveBufer[4 + ss];
-                                    RegValueObtain[1] = TCPSoc.ReceiveBufer[6 + ss];
-                                    RegValueObtain[2] = TCPSoc.ReceiveBufer[8 + ss];
-                                    InitAO[0] = TCPSoc.ReceiveBufer[10 + ss];
-
                                     DP.PC_Enable[0] = TCPSoc.ReceiveBufer[4 + ss];
                                     DP.PC_ScanTime[0] = (TCPSoc.ReceiveBufer[5 + ss] << 8) + TCPSoc.ReceiveBufer[6 + ss];
                                     DP.CommTimeOut[0] = (TCPSoc.ReceiveBufer[9 + ss] << 8) + TCPSoc.ReceiveBufer[10 + ss];
@@ -536,8 +525,7 @@ namespace WF2KUtility
             byte[] DTGBufer = new byte[255];
             byte[] RecBufer = new byte[255];
             byte[] TCP_CMD = new byte[8];
-            byte[] crcInit = new byte[2];
-            byte[] crc = crcInit;
+            byte[] crc = new byte[2];
             ushort rs = 0, Length = 0;
             // This value is written into register 6 of the block; the read path does not load it
             // back.

@@ -1366,7 +1366,7 @@ namespace WF2KUtility
             AOSlewRateI = new string[AOTotalSupportSlewRate];
             for (i = 0; i < AOTotalSupportSlewRate; i++)
             {
-                AOSupportSlewRateI[i] = Convert.ToByte(i);
+                AOSupportSlewRateI[i] = i;
             }
             for (i = 0; i < AOTotalSupportSlewRate; i++)
             {
@@ -1383,7 +1383,7 @@ namespace WF2KUtility
             AOSlewRateV = new string[AOTotalSupportSlewRate];
             for (i = 0; i < AOTotalSupportSlewRate; i++)
             {
-                AOSupportSlewRateV[i] = Convert.ToByte(i);
+                AOSupportSlewRateV[i] = i;
             }
             for (i = 0; i < AOTotalSupportSlewRate; i++)
             {
@@ -1478,7 +1478,7 @@ namespace WF2KUtility
                     // The requested state is the inverse of the last polled bit, so a click
                     // toggles the output; bits 0-7 come from DOValue[0] and higher tags from
                     // DOValue[1].
-                    if (((DOValue[0] >> DOPB_NowTag) & 0x01) != (byte)1)
+                    if (((DOValue[0] >> DOPB_NowTag) & 0x01) != 1)
                     {
                         ReqSetON = 0xFF;
                     }
@@ -1489,7 +1489,7 @@ namespace WF2KUtility
                 }
                 else
                 {
-                    if (((DOValue[1] >> (DOPB_NowTag - 8)) & 0x01) != (byte)1)
+                    if (((DOValue[1] >> (DOPB_NowTag - 8)) & 0x01) != 1)
                     {
                         ReqSetON = 0xFF;
                     }
@@ -1611,7 +1611,7 @@ namespace WF2KUtility
             // 清零
             TCPSoc.SendBufer = new byte[255];
 
-            switch ((int)FC)
+            switch (FC)
             {
                 case 1:
                     FC = 1;                                     // Read Dout
@@ -1864,12 +1864,12 @@ namespace WF2KUtility
                     
                     for (i = 0; i < m_byAITotalCh; i++)
                     {
-                        m_byAIChTypeCode[i] = (byte)DP.AI_CH_TypeCode[i];
-                        szAIType[i] = m_TypeCodeStringTable[(byte)DP.AI_CH_TypeCode[i]];
+                        m_byAIChTypeCode[i] = DP.AI_CH_TypeCode[i];
+                        szAIType[i] = m_TypeCodeStringTable[DP.AI_CH_TypeCode[i]];
                     }
                     // The type column is refreshed from DP even when the read failed, so it then
                     // shows whatever DP last held.
-                    this.UpdateDataListView((int)MainForm.IDX_COLUMN_TYPE, this.szAIType);
+                    this.UpdateDataListView(MainForm.IDX_COLUMN_TYPE, this.szAIType);
 
                     // filter rejection
                     this.RefreshFilterRejection(DP.AI_ADC_FLT[0]);
@@ -1932,7 +1932,6 @@ namespace WF2KUtility
         private void lvChOverview_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             int[] iSelCh = new int[1];
-            byte[] bTC_Ofs = new byte[2];
 
             for (Byte i = 0; i < lvChOverview.Items.Count; i++)
             {
@@ -1943,13 +1942,6 @@ namespace WF2KUtility
                     RefreshChSelectString(iSelCh);
 
                     this.RefreshType(this.m_byAIChTypeCode[lvChOverview.SelectedIndices[0]]);
-
-                    #region Write/Read Offset
-
-                    // The offset bytes are read swapped into a local array that nothing else uses.
-                    bTC_Ofs[0] = DP.AI_CH_TC_OFS[i, 1];
-                    bTC_Ofs[1] = DP.AI_CH_TC_OFS[i, 0];
-                    #endregion
 
                     break;
                 }
@@ -2081,9 +2073,9 @@ namespace WF2KUtility
                     }
  
                 }
-                this.UpdateDataListView((int)MainForm.IDX_COLUMN_TYPE, strChTypeCode);
-                this.UpdateDataListView((int)MainForm.IDX_COLUMN_VALUE, chVal);
-                this.UpdateDataListView((int)MainForm.IDX_COLUMN_CH_STATUS, chStatus);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_TYPE, strChTypeCode);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_VALUE, chVal);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_CH_STATUS, chStatus);
             }
             else
             {
@@ -2127,18 +2119,18 @@ namespace WF2KUtility
                             // coefficient, with 150 mV adding 4. For example, raw 1000 with a
                             // coefficient of 0.01 gives 100 * 0.01 + 4 = 5.0.
                             fEngVal[i] = ((((tmpByteCh[1] << 8) + tmpByteCh[0]) / 10.0F)
-                                        * (float)this.PubFun.ADC_ENG_FORMAT_COEF[(int)byTypeCode]) + 4F;
+                                        * (float)this.PubFun.ADC_ENG_FORMAT_COEF[byTypeCode]) + 4F;
                         }
                         else
                         {
                             fEngVal[i] = (((tmpByteCh[1] << 8) + tmpByteCh[0]) / 10.0F)
-                                        * (float)this.PubFun.ADC_ENG_FORMAT_COEF[(int)byTypeCode];
+                                        * (float)this.PubFun.ADC_ENG_FORMAT_COEF[byTypeCode];
                         }
                     }
                     else
                     {
                         fEngVal[i] = (float)Convert.ToDecimal(PubFun.BAToInt16(tmpByteCh, 0) / 10.0F)
-                                    * (float)this.PubFun.ADC_ENG_FORMAT_COEF[(int)byTypeCode];
+                                    * (float)this.PubFun.ADC_ENG_FORMAT_COEF[byTypeCode];
                     }
 
                     // 2013/12/27
@@ -2162,9 +2154,9 @@ namespace WF2KUtility
                         chVal[i] = "*****";
                     }
                 }
-                this.UpdateDataListView((int)MainForm.IDX_COLUMN_TYPE, strChTypeCode);
-                this.UpdateDataListView((int)MainForm.IDX_COLUMN_VALUE, chVal);
-                this.UpdateDataListView((int)MainForm.IDX_COLUMN_CH_STATUS, chStatus);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_TYPE, strChTypeCode);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_VALUE, chVal);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_CH_STATUS, chStatus);
             }
 
             this.AdjustListViewColumns();
@@ -2180,7 +2172,7 @@ namespace WF2KUtility
                 if (i < 8)
                 {
                     // 2010/5/26 Modfify to compatible with WF's DI
-                    if (((DIValue[0] >> i) & 0x01) != (byte)1)
+                    if (((DIValue[0] >> i) & 0x01) != 1)
                     {
                         DI[i].Image = this.DI_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
@@ -2200,7 +2192,7 @@ namespace WF2KUtility
                 if (i < 8)
                 {
                     // 2010/5/26 Modfify to compatible with WF's DO
-                    if (((DOValue[0] >> i) & 0x01) != (byte)1)
+                    if (((DOValue[0] >> i) & 0x01) != 1)
                     {
                         DO[i].Image = this.DO_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
@@ -2462,7 +2454,7 @@ namespace WF2KUtility
                         PutMeesageToLog("Configuration Error !");
                     }
                     // The confirm write follows even if the reply check failed.
-                    SendConfirmCMD(0xFF, (ushort)0x504A);
+                    SendConfirmCMD(0xFF, 0x504A);
                 }                
             }
 
@@ -2636,7 +2628,7 @@ namespace WF2KUtility
                     {
                         PutMeesageToLog("Set CJC enable failure !");
                     }
-                    SendConfirmCMD(0xFF, (ushort)0x504A);
+                    SendConfirmCMD(0xFF, 0x504A);
                 }
             }
 
@@ -2724,7 +2716,7 @@ namespace WF2KUtility
                     {
                         PutMeesageToLog("Set CJC offset failure !");
                     }
-                    SendConfirmCMD(0xFF, (ushort)0x504A);
+                    SendConfirmCMD(0xFF, 0x504A);
                 }
             }
 
@@ -2843,7 +2835,7 @@ namespace WF2KUtility
                     {
                         PutMeesageToLog("Device Setting Error !");
                     }
-                    SendConfirmCMD(0xFF, (ushort)0x504A);
+                    SendConfirmCMD(0xFF, 0x504A);
                 }
             }
 

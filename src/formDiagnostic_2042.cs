@@ -381,7 +381,7 @@ namespace WF2KUtility
             {
                 // This reads 16 coils starting at address 0. The byte parameters cap both the
                 // start address and the count at 255.
-                SendModbusReqCMD(1, 0, (byte)DOTotalCH);
+                SendModbusReqCMD(1, 0, DOTotalCH);
             }
         }
 
@@ -392,8 +392,7 @@ namespace WF2KUtility
 
         private static bool GetBit(byte b, int bitNumber)
         {
-            bool bitValue = (b & (1 << bitNumber)) != 0;
-            return bitValue;
+            return (b & (1 << bitNumber)) != 0;
         }
 
         /// <summary>
@@ -426,14 +425,12 @@ namespace WF2KUtility
         private void RefreshDOValue()
         {
             byte i;
-            byte ChNumber;
 
             for (i = 0; i < DOTotalCH; i++)
             {
-                ChNumber = i;
-                if (ChNumber < 8)
+                if (i < 8)
                 {
-                    if (((DOValue[0] >> ChNumber) & 0x01) != 0x01)
+                    if (((DOValue[0] >> i) & 0x01) != 0x01)
                     {
                         DO[i].Image = DO_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
@@ -444,7 +441,7 @@ namespace WF2KUtility
                 }
                 else
                 {
-                    if (((DOValue[1] >> (ChNumber - 8)) & 0x01) != 0x01)
+                    if (((DOValue[1] >> (i - 8)) & 0x01) != 0x01)
                     {
                         DO[i].Image = DO_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
@@ -459,14 +456,12 @@ namespace WF2KUtility
         private void RefreshDOConfigValue(byte bValueL, byte bValueH)
         {
             byte i;
-            byte ChNumber;
 
             for (i = 0; i < DOTotalCH; i++)
             {
-                ChNumber = i;
-                if (ChNumber < 8)
+                if (i < 8)
                 {
-                    if (((bValueL >> ChNumber) & 0x01) != 0x01)
+                    if (((bValueL >> i) & 0x01) != 0x01)
                     {
                         DO[i].Image = DO_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
@@ -477,7 +472,7 @@ namespace WF2KUtility
                 }
                 else
                 {
-                    if (((bValueH >> (ChNumber - 8)) & 0x01) != 0x01)
+                    if (((bValueH >> (i - 8)) & 0x01) != 0x01)
                     {
                         DO[i].Image = DO_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
@@ -515,7 +510,6 @@ namespace WF2KUtility
         /// </summary>
         private void ConnectToTCP()
         {
-#pragma warning disable 642
             System.Threading.Thread.BeginCriticalRegion(); 
             while(true)
             {
@@ -624,7 +618,7 @@ namespace WF2KUtility
             try
             {
                 TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] || TCPSoc.ReceiveBufer[7] != (byte)0x10)
+                if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] || TCPSoc.ReceiveBufer[7] != 0x10)
                 {
                     PutMeesageToLog("Configuration Error !");
                     return;
@@ -765,7 +759,7 @@ namespace WF2KUtility
             try
             {
                 TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] || TCPSoc.ReceiveBufer[7] != (byte)0x3)
+                if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] || TCPSoc.ReceiveBufer[7] != 0x03)
                 {
                     PutMeesageToLog("Get RSSI Error !");
                     timerReqCmd.Start();

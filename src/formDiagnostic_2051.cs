@@ -190,7 +190,6 @@ namespace WF2KUtility
             byte[] SendBufer_Header_Array = new byte[6];
             byte[] SendBufer_Info_Array = new byte[8];
             int offset = 0;
-            int Cnt = 0;
 
             TCPSoc.SendBufer = new byte[255];
            
@@ -289,7 +288,6 @@ namespace WF2KUtility
                             #region Counter Value
                             // Each counter takes 4 bytes, starting at reply byte 9, so counter k
                             // begins at 9 + 4k.
-                            Cnt = 0;
                             for (int k = 0; k < CounterTotalCH; k++)
                             {
                                 CounterValue[k, 0] = TCPSoc.ReceiveBufer[9 + offset];
@@ -350,8 +348,6 @@ namespace WF2KUtility
         /// </summary>
         private static bool GetBit(byte b, int bitNumber)
         {
-
-            bool bit = ((b & (1 << bitNumber)) != 0);
             return ((b & (1 << bitNumber)) != 0);
         }
 
@@ -649,7 +645,7 @@ namespace WF2KUtility
             SendBufer_Info[0] = DP.NetID[0];     //Index 0: NetID
             SendBufer_Info[1] = 0x03;   //Index 1: FC Code
             SendBufer_Info[2] = 0x00; //Index 2: RefNum Hi
-            SendBufer_Info[3] = Convert.ToByte(0xF6); //Index 3: RefNum Lo //IA_ComWiFiRSSI_0                
+            SendBufer_Info[3] = 0xF6; //Index 3: RefNum Lo //IA_ComWiFiRSSI_0                
             SendBufer_Info[4] = 0x00; //Index 4: Count Hi
             SendBufer_Info[5] = 0x01; //Index 5: Count Lo
             #endregion
