@@ -1203,8 +1203,8 @@ namespace WF2KUtility
 
             // Define the PictureBox array
             RSSI = new PictureBox[4];
-            DO = new PictureBox[3];
-            DI = new PictureBox[2];
+            DO = new PictureBox[DOTotalCH];
+            DI = new PictureBox[DITotalCH];
 
             // Instantiation
             PubFun = new PublicFun();
@@ -1879,8 +1879,8 @@ namespace WF2KUtility
                 {
                     // Modbus function code, Start Reference, Read data count
                     this.SendModbusReqCMD(4, 0, 17);
-                    this.SendModbusReqCMD(2, 0, 2);
-                    this.SendModbusReqCMD(1, 0, 3);
+                    this.SendModbusReqCMD(2, 0, DITotalCH);
+                    this.SendModbusReqCMD(1, 0, DOTotalCH);
                 }
             }
         }

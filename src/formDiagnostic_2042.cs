@@ -66,7 +66,7 @@ namespace WF2KUtility
         private void formDiagnostic_2042_Load(object sender, EventArgs e)
         {
             RSSI = new PictureBox[4];
-            DO = new PictureBox[16];
+            DO = new PictureBox[DOTotalCH];
 
             PubFun = new PublicFun();
             DOValue = new byte[2];
@@ -85,7 +85,7 @@ namespace WF2KUtility
             }
 
             // Create DO PictureBox
-            for (byte i = 0; i < 16; i++)
+            for (byte i = 0; i < DOTotalCH; i++)
             {
                 DO[i] = new PictureBox();
                 DO[i].Image = DO_ImgLEDList.Images[(int)ImgList.LED_Black];

@@ -72,7 +72,7 @@ namespace WF2KUtility
 
                 RSSI[k] = new PictureBox();
 
-                RSSI[k].Image = this.RSSI_ImgLEDList.Images[0];
+                RSSI[k].Image = this.RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
                 RSSI[k].Location = new System.Drawing.Point(155 + 30 * k, 22);
                 RSSI[k].Size = new System.Drawing.Size(24, 24);
                 RSSI[k].Tag = k;
@@ -84,7 +84,7 @@ namespace WF2KUtility
             for (byte k = 0; k < DITotalCH; k++)
             {
                 DI[k] = new PictureBox();
-                DI[k].Image = this.DI_ImgLEDList.Images[0];
+                DI[k].Image = this.DI_ImgLEDList.Images[(int)ImgList.LED_Black];
                 // Channels 0 to 7 sit on the upper row and channels 8 to 15 on the lower row, each
                 // 65 pixels apart.
                 if (k < 8)
@@ -331,7 +331,7 @@ namespace WF2KUtility
                 
                 // Digital inputs start at reference 0 and span all 16 channels. Counters start at
                 // register 50 and take 16 registers, two per 32-bit counter.
-                SendModbusReqCMD(0x02, 0x0000, 16);
+                SendModbusReqCMD(0x02, 0x0000, DITotalCH);
                 SendModbusReqCMD(0x04, 50, 16);
             }
 
@@ -358,7 +358,7 @@ namespace WF2KUtility
         }
         /// <summary>
         /// Bit k of the first byte drives channel k, and bit k of the second byte drives channel 8
-        /// + k. A set bit shows green (index 3), a clear bit shows black (index 0).
+        /// + k. A set bit shows green, a clear bit shows black.
         /// </summary>
         private void RefreshDIValue()
         {
@@ -368,22 +368,22 @@ namespace WF2KUtility
                 {
                     if (((DIValue[0] >> k) & 0x01) != 1)
                     {
-                        DI[k].Image = DI_ImgLEDList.Images[0];
+                        DI[k].Image = DI_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
                     else
                     {
-                        DI[k].Image = DI_ImgLEDList.Images[3];
+                        DI[k].Image = DI_ImgLEDList.Images[(int)ImgList.LED_Green];
                     }
                 }
                 else
                 {
                     if (((DIValue[1] >> (k-8)) & 0x01) != 1)
                     {
-                        DI[k].Image = DI_ImgLEDList.Images[0];
+                        DI[k].Image = DI_ImgLEDList.Images[(int)ImgList.LED_Black];
                     }
                     else
                     {
-                        DI[k].Image = DI_ImgLEDList.Images[3];
+                        DI[k].Image = DI_ImgLEDList.Images[(int)ImgList.LED_Green];
                     }
                 }
                 
@@ -584,41 +584,40 @@ namespace WF2KUtility
 
         /// <summary>
         /// RSSI bands: 0 and anything above 80 show all LEDs black. 1 to 40 shows all three lit; 41
-        /// to 60 drops the first; 61 to 80 leaves only the third. Image indices follow ImgList: 0
-        /// black, 1 red, 2 yellow, 3 green.
+        /// to 60 drops the first; 61 to 80 leaves only the third.
         /// </summary>
         private void DisplayRSSI(byte RSSIval)
         {
             txtRSSI.Text = RSSIval.ToString();
             if (RSSIval == 0x00)
             {
-                RSSI[0].Image = RSSI_ImgLEDList.Images[0];
-                RSSI[1].Image = RSSI_ImgLEDList.Images[0];
-                RSSI[2].Image = RSSI_ImgLEDList.Images[0];
+                RSSI[0].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
+                RSSI[1].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
+                RSSI[2].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
             }//Excellent
             else if ((RSSIval > 0) && (RSSIval <= 40))
             {
-                RSSI[0].Image = RSSI_ImgLEDList.Images[3];
-                RSSI[1].Image = RSSI_ImgLEDList.Images[2];
-                RSSI[2].Image = RSSI_ImgLEDList.Images[1];
+                RSSI[0].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Green];
+                RSSI[1].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Yellow];
+                RSSI[2].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Red];
             }//Good
             else if ((RSSIval > 40) && (RSSIval <= 60))
             {
-                RSSI[0].Image = RSSI_ImgLEDList.Images[0];
-                RSSI[1].Image = RSSI_ImgLEDList.Images[2];
-                RSSI[2].Image = RSSI_ImgLEDList.Images[1];
+                RSSI[0].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
+                RSSI[1].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Yellow];
+                RSSI[2].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Red];
             }//Normal
             else if ((RSSIval > 60) && (RSSIval <= 80))
             {
-                RSSI[0].Image = RSSI_ImgLEDList.Images[0];
-                RSSI[1].Image = RSSI_ImgLEDList.Images[0];
-                RSSI[2].Image = RSSI_ImgLEDList.Images[1];
+                RSSI[0].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
+                RSSI[1].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
+                RSSI[2].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Red];
             }//Failure
             else if ((RSSIval > 80))
             {
-                RSSI[0].Image = RSSI_ImgLEDList.Images[0];
-                RSSI[1].Image = RSSI_ImgLEDList.Images[0];
-                RSSI[2].Image = RSSI_ImgLEDList.Images[0];
+                RSSI[0].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
+                RSSI[1].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
+                RSSI[2].Image = RSSI_ImgLEDList.Images[(int)ImgList.LED_Black];
             }
         }
 
