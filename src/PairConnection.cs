@@ -529,7 +529,7 @@ namespace WF2KUtility
             ushort rs = 0, Length = 0;
             // This value is written into register 6 of the block; the read path does not load it
             // back.
-            ushort Address = 502;
+            ushort RemotePort = 502;
             byte NG_Flag = 1;
             byte RetryCount = 0;
             bool Abort = false;
@@ -639,8 +639,8 @@ namespace WF2KUtility
                                 DTGBufer[0 + 16] = 0x00;
                                 DTGBufer[0 + 17] = 0x00;
                                 DTGBufer[0 + 18] = DP.PC_NetID[0];
-                                DTGBufer[0 + 19] = Convert.ToByte((Address >> 8) & 0xff);
-                                DTGBufer[0 + 20] = Convert.ToByte((Address & 0xff));
+                                DTGBufer[0 + 19] = Convert.ToByte((RemotePort >> 8) & 0xff);
+                                DTGBufer[0 + 20] = Convert.ToByte((RemotePort & 0xff));
                                 DTGBufer[0 + 21] = 0x00;
                                 DTGBufer[0 + 22] = 0x00;
                                 DTGBufer[0 + 23] = 0x00;
